@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class SmartFPS : MonoBehaviour
+{
+    float frames;
+
+    public GUIStyle style;
+
+    private int fr;
+
+    private int refresh;
+
+    private bool isenabled = true;
+
+    private void Start()
+    {
+        style.fontSize = 20;
+    }
+
+    private void Update()
+    {
+        // The backquote key toggles both sampling and drawing.
+        if (Input.GetKeyDown(KeyCode.BackQuote))
+        {
+            if (isenabled)
+            {
+                isenabled = false;
+            }
+            else
+            {
+                isenabled = true;
+            }
+        }
+
+        if (isenabled)
+        {
+            // Adding 10 per frame and resetting at 100 refreshes the reading every 10th frame.
+            refresh += 10;
+            if (refresh >= 100)
+            {
+                // While paused the last reading and colour stay on screen.
+                if (Time.timeScale != 0)
+                {
+                    frames = 1/Time.deltaTime/Time.timeScale;
+                    fr = Mathf.CeilToInt(frames);
+
+                    // Below 30 is red, 30 to under 40 yellow, 40 and up green.
+                    if (frames > 0 && frames < 30)
+                    {
+                        style.normal.textColor = Color.red;
+                    }
+                    else if (frames >= 30 && frames < 40)
+                    {
+                        style.normal.textColor = Color.yellow;
+                    }
+                    else if (frames >= 40)
+                    {
+                        style.normal.textColor = Color.green;
+                    }
+                    else
+                    {
+                        // Blue is reached only for zero or negative readings.
+                        style.normal.textColor = Color.blue;
+                    }
+                }
+                refresh = 0;
+            }
+        }
+    }
+
+    private void OnGUI()
+    {
+        if (isenabled)
+        {
+            GUI.Label(new Rect(0.0f, 0.0f, 100.0f, 20.0f), string.Empty + fr, style);
+        }
+    }
+}
