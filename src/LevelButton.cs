@@ -1,0 +1,7 @@
+public class LevelButton : ButtonPlayLevel
+{
+    public void IsUnlocked(bool unlocked)
+    {
+        isEnabled = unlocked;
+    }
+}
