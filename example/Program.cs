@@ -94,7 +94,7 @@ public static class Program
 	{
 		for (int frame = 0; frame < count; frame++)
 		{
-			Time.time += Time.deltaTime = deltaTime;
+			Time.time += Time.deltaTime = deltaTime * Time.timeScale;
 			SendAll("Update");
 			SendAll("OnGUI");
 			Input.down.Clear();

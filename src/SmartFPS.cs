@@ -41,7 +41,7 @@ public class SmartFPS : MonoBehaviour
                 // While paused the last reading and colour stay on screen.
                 if (Time.timeScale != 0)
                 {
-                    frames = 1/Time.deltaTime/Time.timeScale;
+                    frames = Time.timeScale/Time.deltaTime;
                     fr = Mathf.CeilToInt(frames);
 
                     // Below 30 is red, 30 to under 40 yellow, 40 and up green.

@@ -104,12 +104,10 @@ Entered: Huey, particles, sound: True, True, True
 		Program.NewLevel();
 		Assert.Equal("[clear] 0", Drawn(9, 0.06f));
 		Assert.Equal("[red] 17", Drawn(1, 0.06f));
-		Time.timeScale = 1 / 3f;
-		Assert.Equal("[yellow] 30", Drawn(10, 0.1f));
-		Time.timeScale = 0.25f;
-		Assert.Equal("[green] 40", Drawn(10, 0.1f));
-		Time.timeScale = -1;
-		Assert.Equal("[blue] -16", Drawn(10, 0.0625f));
+		Time.timeScale = 0.6f;
+		Assert.Equal("[yellow] 30", Drawn(10, 1 / 30f));
+		Assert.Equal("[green] 40", Drawn(10, 0.025f));
+		Assert.Equal("[blue] -16", Drawn(10, -0.0625f));
 		Time.timeScale = 0;
 		Assert.Equal("[blue] -16", Drawn(10, 0.5f));
 		Input.down.Add(KeyCode.BackQuote);
