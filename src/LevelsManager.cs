@@ -59,8 +59,8 @@ public class LevelsManager : MonoBehaviour
 
     private GameObject getChildGameObject(string fromGameObject, string pName)
 	{
-	    Transform someArray = GameObject.Find(fromGameObject).GetComponent<Transform>();
-	    foreach (Transform child in someArray)
+	    Transform parent = GameObject.Find(fromGameObject).GetComponent<Transform>();
+	    foreach (Transform child in parent)
 		{
 	        if (child.gameObject.name == pName)
 	            return child.gameObject;
