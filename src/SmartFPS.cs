@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class SmartFPS : MonoBehaviour
 {
-    float frames;
+    float frameRate;
 
     public GUIStyle style;
 
-    private int fr;
+    private int shownFps;
 
     private int refresh;
 
@@ -41,19 +41,19 @@ public class SmartFPS : MonoBehaviour
                 // While paused the last reading and colour stay on screen.
                 if (Time.timeScale != 0)
                 {
-                    frames = Time.timeScale/Time.deltaTime;
-                    fr = Mathf.CeilToInt(frames);
+                    frameRate = Time.timeScale/Time.deltaTime;
+                    shownFps = Mathf.CeilToInt(frameRate);
 
                     // Below 30 is red, 30 to under 40 yellow, 40 and up green.
-                    if (frames > 0 && frames < 30)
+                    if (frameRate > 0 && frameRate < 30)
                     {
                         style.normal.textColor = Color.red;
                     }
-                    else if (frames >= 30 && frames < 40)
+                    else if (frameRate >= 30 && frameRate < 40)
                     {
                         style.normal.textColor = Color.yellow;
                     }
-                    else if (frames >= 40)
+                    else if (frameRate >= 40)
                     {
                         style.normal.textColor = Color.green;
                     }
@@ -72,7 +72,7 @@ public class SmartFPS : MonoBehaviour
     {
         if (isenabled)
         {
-            GUI.Label(new Rect(0.0f, 0.0f, 100.0f, 20.0f), string.Empty + fr, style);
+            GUI.Label(new Rect(0.0f, 0.0f, 100.0f, 20.0f), string.Empty + shownFps, style);
         }
     }
 }
