@@ -72,7 +72,7 @@ public class SmartFPS : MonoBehaviour
     {
         if (isenabled)
         {
-            GUI.Label(new Rect(0.0f, 0.0f, 100.0f, 20.0f), string.Empty + shownFps, style);
+            GUI.Label(new Rect(0.0f, 0.0f, 100.0f, 20.0f), shownFps.ToString(), style);
         }
     }
 }
